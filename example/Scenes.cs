@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public const int EndX = 330;
+    public const int EndX = 330, FinalItemX = -20;
     static readonly Color32 Black = new Color32(0, 0, 0, 255), Faint = new Color32(0, 0, 0, 40);
 
     public static void Build(string name)
@@ -44,7 +44,7 @@ public static class Scenes
         hero.playerTrans = player.transform;
         hero.mainPanel = panel;
 
-        hero.finalItem = AddItem("finalItem", panel, -20);
+        hero.finalItem = AddItem("finalItem", panel, FinalItemX);
         hero.itemArr = new GameObject("itemArr");
         hero.itemArr.transform.parent = panel;
         for (int i = 0; i < 30; i++)
