@@ -46,10 +46,7 @@ static void PrintScreen()
         Console.WriteLine($"{text.gameObject.name} ({c.r},{c.g},{c.b},{c.a}): {text.text.Replace("\n", "\\n")}");
     }
     AudioSource music = UnityEngine.Object.FindObjectsOfType<AudioSource>().FirstOrDefault();
-    if (music != null)
-    {
-        Console.WriteLine($"music: {music.clip?.name ?? "none"}, {(music.isPlaying ? "playing" : "stopped")}");
-    }
+    Console.WriteLine($"music: {music?.clip?.name ?? "none"}, {(music?.isPlaying == true ? "playing" : "stopped")}");
     GameObject player = GameObject.Find("player");
     if (player != null)
     {

@@ -23,7 +23,7 @@ namespace Spine
 
     public class AnimationState
     {
-        public const float LoopDuration = 0.5f;
+        const float LoopDuration = 0.5f;
         readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
         public event TrackEntryDelegate Complete;
 

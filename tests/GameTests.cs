@@ -9,15 +9,22 @@ public class TitleAndEndingTests
 {
     static readonly Color32 Black = new Color32(0, 0, 0, 255);
 
+    // The button's scene counts a frame a percent, then gives way to the next one.
+    static void ClickLoadsThroughTheCounter(string button, string next)
+    {
+        string scene = Scene;
+        Get<Button>(button).onClick.Invoke();
+        Frames(99);
+        Assert.Equal((scene, "Loading...99%"), (Scene, Text("loadingText")));
+        Frames(1);
+        Assert.Equal(next, Scene);
+    }
+
     [Fact]
     public void StartButton_LoadsGameSceneThroughTheCounter()
     {
         Begin("EntryScene");
-        Get<Button>("btnStartGame").onClick.Invoke();
-        Frames(99);
-        Assert.Equal(("EntryScene", "Loading...99%"), (Scene, Text("loadingText")));
-        Frames(1);
-        Assert.Equal("GameScene", Scene);
+        ClickLoadsThroughTheCounter("btnStartGame", "GameScene");
     }
 
     [Fact]
@@ -47,11 +54,7 @@ public class TitleAndEndingTests
     {
         Begin("Ending");
         Assert.Equal(("结局1", "ending1"), (Text("title"), Music.clip.name));
-        Get<Button>("btnRetry").onClick.Invoke();
-        Frames(99);
-        Assert.Equal(("Ending", "Loading...99%"), (Scene, Text("loadingText")));
-        Frames(1);
-        Assert.Equal("EntryScene", Scene);
+        ClickLoadsThroughTheCounter("btnRetry", "EntryScene");
     }
 
     [Fact]
