@@ -57,6 +57,17 @@ public class TitleAndEndingTests
         ClickLoadsThroughTheCounter("btnRetry", "EntryScene");
     }
 
+    // A new round: near the end the LIFE keys raise the jump, Space is held for the frames given,
+    // then the player walks on into the ending at the height reached.
+    static void JumpIntoTheEndings(int holdFrames)
+    {
+        Load("GameScene");
+        WalkTo(300);
+        Frames(1, Life);
+        Frames(holdFrames, KeyCode.Space);
+        WalkTo(1000);
+    }
+
     [Fact]
     public void Endings_FollowTheJumpHeightThenTheHiddenRules()
     {
@@ -66,19 +77,11 @@ public class TitleAndEndingTests
         Assert.Equal(("结局3", "ending3", true), (Text("title"), Music.clip.name, Music.isPlaying));
         Assert.StartsWith("大家都觉得你混得很差", Text("content"));
 
-        Load("GameScene");
-        WalkTo(300);
-        Frames(1, KeyCode.L, KeyCode.I, KeyCode.F, KeyCode.E);
-        Frames(6, KeyCode.Space);
-        WalkTo(1000);
+        JumpIntoTheEndings(6);
         Assert.Equal((1, 2, "结局2", "ending2"), (GameData.finishEnd2Count, GameData.currentEnd, Text("title"), Music.clip.name));
 
         // The third ending is the first time all three are reached: it still shows as it is.
-        Load("GameScene");
-        WalkTo(300);
-        Frames(1, KeyCode.L, KeyCode.I, KeyCode.F, KeyCode.E);
-        Frames(20, KeyCode.Space);
-        WalkTo(1000);
+        JumpIntoTheEndings(20);
         Assert.Equal((1, 1, "结局1", "ending1"), (GameData.finishEnd1Count, GameData.currentEnd, Text("title"), Music.clip.name));
         Assert.StartsWith("你过着不错的日子", Text("content"));
 
@@ -96,8 +99,6 @@ public class TitleAndEndingTests
 
 public class GameSceneTests
 {
-    static readonly KeyCode[] Life = { KeyCode.L, KeyCode.I, KeyCode.F, KeyCode.E };
-
     static void BeginOnGround(int seed = 1)
     {
         Begin("GameScene", seed);

@@ -10,6 +10,8 @@ using Xunit;
 /// <summary>Plays the example's scenes through the stand-in's frames and keys, as a player would.</summary>
 static class Play
 {
+    public static readonly KeyCode[] Life = { KeyCode.L, KeyCode.I, KeyCode.F, KeyCode.E };
+
     /// <summary>A new session: GameData as at launch, a seeded dice, and the scene built anew.</summary>
     public static void Begin(string scene, int seed = 1)
     {
