@@ -69,9 +69,9 @@ public static class Scenes
 
         // The endings stand one above the other from EndX on, with gaps as tall as the player, so
         // that the height of the jump decides which one is reached.
-        AddBox("End3", panel, EndX + 1000, 3, 2000, 6, true);
-        AddBox("End2", panel, EndX + 1000, 18, 2000, 16, true);
-        AddBox("End1", panel, EndX + 1000, 115, 2000, 170, true);
+        AddBox("End3", panel, EndX + 1000, 1, 2000, 2, true);
+        AddBox("End2", panel, EndX + 1000, 9, 2000, 6, true);
+        AddBox("End1", panel, EndX + 1000, 108, 2000, 184, true);
 
         hero.txtTips = AddText("txtTips", "", Black);
         hero.tipsAniController = new GameObject("tipsPanel").AddComponent<Animator>();

@@ -124,7 +124,7 @@ public class Ending : MonoBehaviour
     void retryGame()
     {
 
-        if (SceneManager.GetActiveScene().name == "Ending")
+        if (SceneManager.GetActiveScene().name == "Ending" && !isLoading)
         {
             StartCoroutine(AsyncLoading());
             // The coroutine runs up to its first yield inside StartCoroutine, so operation is

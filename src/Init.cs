@@ -80,8 +80,8 @@ public class Init : MonoBehaviour
 
     public void StartGame()
     {
-        // Loading starts only from the title scene.
-        if (SceneManager.GetActiveScene().name == "EntryScene")
+        // Loading starts only from the title scene, and only once.
+        if (SceneManager.GetActiveScene().name == "EntryScene" && !isLoading)
         {
             StartCoroutine(AsyncLoading());
             isLoading = true;

@@ -463,6 +463,7 @@ public class character : MonoBehaviour
                 {
                     mainPanel.position = new Vector3(mainPanel.position.x - (playerTrans.position.x - charLastX), mainPanel.position.y, mainPanel.position.z); ;
                 }
+                charLastX = playerTrans.position.x;
                 shSpeed = hSpeedMax;
             }
             isKeyDown = true;
@@ -514,10 +515,9 @@ public class character : MonoBehaviour
                 // by default); after that the same key press makes the player fall at downSpeed.
                 if ((Time.deltaTime + lastJumpTime) < jumpTime)
                 {
-                    // Operator precedence gives vSpeedMax minus the elapsed fraction, not
-                    // vSpeedMax times the remaining fraction: with vSpeedMax 50 and 0.25 s of 0.5
-                    // s held, this is 50 - 0.5 = 49.5.
-                    svSpeed = vSpeedMax * 1 - ((Time.deltaTime + lastJumpTime) / jumpTime);
+                    // The upward speed is vSpeedMax times the remaining fraction of jumpTime: with
+                    // vSpeedMax 50 and 0.25 s of 0.5 s held, this is 50 * 0.5 = 25.
+                    svSpeed = vSpeedMax * (1 - ((Time.deltaTime + lastJumpTime) / jumpTime));
                     lastJumpTime = lastJumpTime + Time.deltaTime;
                 }
                 else
@@ -1009,7 +1009,7 @@ public class character : MonoBehaviour
     void OnTriggerExit2D(Collider2D collision)
     {
         //退出范围   不在显示小字
-        if (collision.gameObject.name.Contains("item"))
+        if (collision.gameObject.name.Contains("item") || collision.gameObject.name.Contains("Item"))
         {
             isInItem = false;
             isShowText = false;

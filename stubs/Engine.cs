@@ -16,8 +16,7 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
         internal static string activeScene;
         static Action<string> buildScene;
-        static string sceneToLoad;
-        static AsyncOperation loadOperation;
+        static readonly List<(string scene, AsyncOperation operation)> loads = new List<(string, AsyncOperation)>();
         static HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
@@ -60,9 +59,11 @@ namespace UnityEngine
                     objects.Remove(t.gameObject);
                 }
             }
-            if (sceneToLoad != null && (loadOperation == null || loadOperation.allowSceneActivation))
+            // Loads go in the order asked; one held back by its allowSceneActivation holds back those
+            // after it, as Unity's queue of scene loads does.
+            if (loads.Count > 0 && (loads[0].operation == null || loads[0].operation.allowSceneActivation))
             {
-                Load(sceneToLoad);
+                Load(loads[0].scene);
             }
             Time.time += Time.deltaTime;
             Input.heldBefore = Input.held;
@@ -71,8 +72,7 @@ namespace UnityEngine
         /// <summary>A name may come with its folder: "Scenes/Ending" is the scene "Ending".</summary>
         internal static void RequestLoad(string sceneName, AsyncOperation operation)
         {
-            sceneToLoad = Path.GetFileName(sceneName);
-            loadOperation = operation;
+            loads.Add((Path.GetFileName(sceneName), operation));
         }
 
         // The old scene's objects go without messages; the new scene's Start runs before anything
@@ -87,8 +87,7 @@ namespace UnityEngine
             coroutines.Clear();
             triggers.Clear();
             contacts.Clear();
-            sceneToLoad = null;
-            loadOperation = null;
+            loads.Clear();
             activeScene = sceneName;
             buildScene(sceneName);
             StartNew();

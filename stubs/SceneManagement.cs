@@ -13,7 +13,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) => Engine.RequestLoad(sceneName, null);
 
-        /// <summary>The scene replaces this one at the end of a frame once allowSceneActivation is true.</summary>
+        /// <summary>The scene replaces this one at the end of a frame once allowSceneActivation is true and no load asked before it waits.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var operation = new AsyncOperation();

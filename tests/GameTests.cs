@@ -9,12 +9,15 @@ public class TitleAndEndingTests
 {
     static readonly Color32 Black = new Color32(0, 0, 0, 255);
 
-    // The button's scene counts a frame a percent, then gives way to the next one.
+    // The button's scene counts a frame a percent, then gives way to the next one; a second click
+    // on the way changes nothing.
     static void ClickLoadsThroughTheCounter(string button, string next)
     {
         string scene = Scene;
         Get<Button>(button).onClick.Invoke();
-        Frames(99);
+        Frames(50);
+        Get<Button>(button).onClick.Invoke();
+        Frames(49);
         Assert.Equal((scene, "Loading...99%"), (Scene, Text("loadingText")));
         Frames(1);
         Assert.Equal(next, Scene);
@@ -77,11 +80,11 @@ public class TitleAndEndingTests
         Assert.Equal(("结局3", "ending3", true), (Text("title"), Music.clip.name, Music.isPlaying));
         Assert.StartsWith("大家都觉得你混得很差", Text("content"));
 
-        JumpIntoTheEndings(6);
+        JumpIntoTheEndings(3);
         Assert.Equal((1, 2, "结局2", "ending2"), (GameData.finishEnd2Count, GameData.currentEnd, Text("title"), Music.clip.name));
 
         // The third ending is the first time all three are reached: it still shows as it is.
-        JumpIntoTheEndings(20);
+        JumpIntoTheEndings(10);
         Assert.Equal((1, 1, "结局1", "ending1"), (GameData.finishEnd1Count, GameData.currentEnd, Text("title"), Music.clip.name));
         Assert.StartsWith("你过着不错的日子", Text("content"));
 
