@@ -113,7 +113,7 @@ public class Ending : MonoBehaviour
 
             // Scene activation is held back until the counter reaches 100, so the bar always
             // finishes before the scene switches.
-            if (curProgressValue == 100f)
+            if (curProgressValue == endValue)
             {
                 operation.allowSceneActivation = true;
                 loadingText.text = "OK";

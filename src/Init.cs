@@ -70,7 +70,7 @@ public class Init : MonoBehaviour
 
             // Activation waits for the counter to reach 100, so "OK" appears only as the new scene
             // is released.
-            if (curProgressValue == 100f)
+            if (curProgressValue == endValue)
             {
                 operation.allowSceneActivation = true;
                 loadingText.text = "OK";
