@@ -461,7 +461,7 @@ public class character : MonoBehaviour
             {
                 if (mainPanel != null)
                 {
-                    mainPanel.position = new Vector3(mainPanel.position.x - (playerTrans.position.x - charLastX), mainPanel.position.y, mainPanel.position.z); ;
+                    mainPanel.position = new Vector3(mainPanel.position.x - (playerTrans.position.x - charLastX), mainPanel.position.y, mainPanel.position.z);
                 }
                 charLastX = playerTrans.position.x;
                 shSpeed = hSpeedMax;
@@ -587,8 +587,7 @@ public class character : MonoBehaviour
             itemBox.sprite = img.sprite;
             //获取道具属性
             Item item = itemGO.GetComponent<Item>();
-            int itemFuncCode = item.itemFunc;
-            switch (itemFuncCode)
+            switch (item.itemFunc)
             {
                 // Trait codes set flags in GameData that the career codes 13..17 read later, so a
                 // career only pays off when the matching trait was picked up before it.
@@ -902,7 +901,6 @@ public class character : MonoBehaviour
             GameData.isGetFinalItem = true;
             // Taking the final item sets the cap to a fixed 100, discarding all earlier gains and
             // losses.
-            vSpeedMax = 100;
             vSpeedMax = 100;
             itemGO = collision.gameObject;
             isInItem = true;
